@@ -1,0 +1,36 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Wind-up before a punch. It plays the sound and animation, then switches to the punch state after
+/// AIController's attackInitDelay.
+/// </summary>
+public class EnemyInitJab : StateNeo
+{
+    public EnemyNeo controller;
+    public AudioClip sfxInitPunch;
+    public float delay;
+
+    public override void Init(string name, int id)
+    {
+        base.Init(name, id);
+        controller = GetComponent<EnemyNeo>();
+    }
+
+    public override void Enter()
+    {
+        base.Enter();
+        controller.SwitchAnimation(EnemyAnimState.InitJab);
+        SoundManager.PlaySFX(sfxInitPunch);
+        delay = Singleton<AIController>.Instance.attackInitDelay;
+        // Runs on this component, so EnemyNeo's StopAllCoroutines does not cancel it.
+        StartCoroutine(DelayedSwitch(delay));
+    }
+
+    IEnumerator DelayedSwitch(float delay)
+    {
+        yield return new WaitForSeconds(delay);
+        controller.SwitchState(controller.statePunch);
+    }
+}

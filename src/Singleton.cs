@@ -1,0 +1,55 @@
+using UnityEngine;
+
+public class Singleton<Template> : MonoBehaviour where Template : Component
+{
+	private static Template _instance;
+	
+	public static Template Instance
+	{
+		get
+		{
+			// The flag is static per Template type. After an enabled instance is disabled,
+			// Instance returns null for that type, so callers null-check.
+			if (isExiting)
+			{
+				return null;
+			}
+			else
+			{
+				if (_instance == null)
+				{
+					_instance = FindObjectOfType<Template>();
+					
+					if (_instance == null)
+					{
+						GameObject gameObj = new GameObject();
+						gameObj.name = typeof(Template).Name;
+						_instance = gameObj.AddComponent<Template>();
+					}
+				}
+				
+				return _instance;
+			}
+		}
+	}
+
+	public virtual void Awake()
+	{
+		// Only the first instance registers and survives scene loads.
+		if (_instance == null)
+		{
+			_instance = this as Template;
+			DontDestroyOnLoad(gameObject);
+		}
+	}
+
+	private static bool isExiting = false;
+	
+	public virtual void OnDisable()
+	{
+		if (this.enabled)
+		{
+			isExiting = true;
+		}
+	}
+}
