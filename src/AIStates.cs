@@ -1,0 +1,6 @@
+public enum AIStates
+{
+    idle,
+    monitor,
+    attack
+}

@@ -1,0 +1,11 @@
+public enum MenuID
+{
+    SplashScreen,
+    MainMenu,
+    SettingsMenu,
+    Preround,
+    HUD,
+    GamePauseMenu,
+    Postround,
+    GameOverMenu
+}

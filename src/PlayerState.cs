@@ -1,0 +1,9 @@
+public enum PlayerState
+{
+    Idle,
+    Punch,
+    Block,
+    GetHit,
+    Dodge,
+    DodgeLeft
+}

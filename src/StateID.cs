@@ -1,0 +1,9 @@
+public enum StateID
+{
+    None,
+    Splash,
+    LoadUp,
+    GameplayInit,
+    Gameplay,
+    GameOver
+}
