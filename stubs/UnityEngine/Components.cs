@@ -96,8 +96,9 @@ namespace UnityEngine
             get { return muted; }
             set
             {
-                if (muted != value && isPlaying) Speaker(value ? "muted" : "heard", clip);
+                if (muted == value) return;
                 muted = value;
+                if (isPlaying) Speaker(value ? "muted" : "heard", clip);
             }
         }
 
