@@ -1,12 +1,145 @@
+using System.IO;
+using System.Linq;
+using System.Text.RegularExpressions;
 using Xunit;
 
+/// <summary>The jobs of the Main scene, each played through the start as a child process.</summary>
 public class MainSceneTests
 {
     [Fact]
-    public void Escape_ends_the_game()
+    public void Splash_shows_the_intro_then_the_main_menu_with_the_lobby_music()
+    {
+        var run = new GameRun("wait 1.9\nwait 0.3\nclick TapToContinue");
+        Assert.Contains("Image TitleArt: title", run.Screens[1]);
+        Assert.DoesNotContain("TapToContinue", run.Screens[1]);
+        Assert.DoesNotContain("TitleArt", run.Screens[2]);
+        Assert.Contains("Button TapToContinue", run.Screens[2]);
+        foreach (string button in new[] { "Play", "Settings", "SFX", "BGM", "Level1", "Quit" })
+            Assert.Contains("Button " + button + "\n", run.Screens[3]);
+        Assert.InRange(run.LoggedAt("title plays once"), 0.95, 1.1);
+        Assert.InRange(run.LoggedAt("eagle plays once"), 1.05, 1.2);
+        Assert.InRange(run.LoggedAt("punch plays once"), 2.05, 2.2);
+        Assert.Contains("lobby music plays in a loop at volume 0.00", run.Log);
+    }
+
+    [Fact]
+    public void Settings_change_what_plays_and_are_saved_for_the_next_run()
+    {
+        var run = new GameRun(GameRun.ToMainMenu + "\nclick Settings\ntoggle Music\ntoggle Music\nslide Volume 0.5\ntoggle SFX\nclick Back");
+        Assert.Contains("Slider Volume: 1\n  Toggle Music: on\n  Toggle SFX: on", run.Screens[3]);
+        Assert.Contains("lobby music muted", run.Log);
+        Assert.Contains("lobby music plays in a loop at volume 0.00", run.Log.Substring(run.Log.IndexOf("muted")));
+        Assert.Contains("lobby music heard at volume 0.50", run.Log);
+        Assert.Contains("Button Play", run.Last);
+
+        var again = new GameRun(GameRun.ToMainMenu + "\nclick Settings", dataPath: run.DataPath);
+        Assert.Contains("Slider Volume: 0.5\n  Toggle Music: on\n  Toggle SFX: off", again.Last);
+    }
+
+    [Fact]
+    public void Play_leads_through_the_preround_screen_to_round_one()
+    {
+        var run = new GameRun(GameRun.ToMainMenu + "\nclick Play\nwait 1.4\nwait 0.1\nclick Fight\nwait 1");
+        Assert.DoesNotContain("Fight", run.Screens[3]);
+        Assert.DoesNotContain("Fight", run.Screens[4]);
+        Assert.Contains("Button Fight", run.Screens[5]);
+        Assert.Contains("Text Round: 1\n  Text RoundOf: 1/11\n  Text Timer: 30\n  Slider PlayerHealth: 100\n  Slider EnemyHealth: 100", run.Screens[6]);
+        Assert.Contains("Text Timer: 29", run.Last);
+        Assert.Contains("in-game music plays in a loop", run.Log);
+    }
+
+    [Fact]
+    public void A_punch_is_blocked_or_lands()
+    {
+        var run = new GameRun(GameRun.ToRound + "\nkey W\nwait 0.1");
+        bool blocked = run.Log.Contains("ENEMY_STATE: Enemy (EnemyBlock)");
+        Assert.Contains(blocked ? "EnemyHealth: 100" : "EnemyHealth: 90", run.Last);
+    }
+
+    [Fact]
+    public void An_idle_player_is_punched()
+    {
+        var run = new GameRun(GameRun.ToRound + "\nwait 2.3");
+        Assert.True(run.LoggedAt(@"Enemy \(EnemyInitJab\)") < run.LoggedAt(@"Enemy \(EnemyPunch\)"));
+        Assert.Contains("PlayerHealth: 90", run.Last);
+    }
+
+    [Fact]
+    public void A_dodge_steps_aside_from_the_counter_punch()
+    {
+        var run = new GameRun(GameRun.ToRound + "\nwait 0.5\nkey A\nwait 1.5");
+        Assert.Contains("PlayerSprite: player at (-1.00, -2.00)", run.Screens[7]);
+        Assert.Contains("ENEMY_STATE: Enemy (EnemyPunch)", run.Log);
+        Assert.Contains("PlayerSprite: player at (0.00, -2.00)", run.Last);
+        Assert.Contains("PlayerHealth: 100", run.Last);
+    }
+
+    [Fact]
+    public void The_timer_ends_the_round_and_next_round_starts_round_two()
+    {
+        var run = new GameRun(GameRun.ToRound + "\nwait 31\nwait 0.6\nclick Continue\nclick NextRound");
+        Assert.Contains("Image Winner: enemy portrait\n  Text Comment: Enemy leads: comment 2\n  Text FPS", run.Screens[6]);
+        Assert.Contains("Button Continue", run.Screens[7]);
+        Assert.Contains("Button NextRound\n  Button PlayAgain\n  Button Home\n  Button Share\n  Button Screenshot", run.Screens[8]);
+        Assert.Contains("Text Round: 2", run.Last);
+    }
+
+    [Fact]
+    public void A_knock_out_ends_the_game_and_main_menu_hides_the_fighters()
+    {
+        var run = new GameRun(GameRun.ToRound + "\nwait 31.6\nclick Continue\nclick NextRound\nwait 8\nclick MainMenu");
+        Assert.Contains("Image WinStatus: you lose", run.Screens[9]);
+        Assert.Contains("Button Play", run.Last);
+        Assert.DoesNotContain("Sprite", run.Last);
+    }
+
+    [Fact]
+    public void Pause_freezes_the_timer_until_resume()
+    {
+        var run = new GameRun(GameRun.ToRound + "\nwait 1\nclick Pause\nwait 2\nclick Resume\nwait 1\nclick Pause\nclick Home");
+        Assert.Contains("Timer: 29", run.Screens[6]);
+        Assert.Contains("Button Resume", run.Screens[8]);
+        Assert.Contains("Timer: 29", run.Screens[8]);
+        Assert.DoesNotContain("Resume", run.Screens[9]);
+        Assert.Contains("Timer: 28", run.Screens[10]);
+        Assert.Contains("Button Play", run.Last);
+    }
+
+    [Fact]
+    public void Share_and_screenshot_start_the_share_sheet()
+    {
+        var run = new GameRun(GameRun.ToRound + "\nwait 31.6\nclick Continue\nclick Share\nwait 0.1\nclick Screenshot\nwait 0.1");
+        Assert.Matches(@"\[share sheet\] .*createChooser.*EXTRA_TEXT, text body", run.Log);
+        string png = Directory.GetFiles(run.DataPath, "*.png").Single();
+        Assert.Contains("file://" + png, run.Log);
+        byte[] header = File.ReadAllBytes(png).Take(24).ToArray();
+        Assert.Equal(new byte[] { 0, 0, 4, 56, 0, 0, 7, 128 }, header.Skip(16));
+    }
+
+    [Fact]
+    public void Ads_show_their_steps_in_the_console()
+    {
+        var run = new GameRun("wait 0.1\nclick ShowBanner\nclick ShowInterstitial");
+        Assert.Contains("Text AdsConsole: ;Disp banr;Banner load;Disp inter", run.Last);
+        Assert.Contains("[ads] banner", run.Log);
+        Assert.Contains("[ads] interstitial", run.Log);
+    }
+
+    [Fact]
+    public void Escape_or_quit_ends_the_game()
     {
         var run = new GameRun("wait 0.1\nkey Escape\nwait 1");
         Assert.Contains("Text FPS: 30 FPS", run.Screens[1]);
         Assert.Equal(3, run.Screens.Length);
+        Assert.Equal(4, new GameRun(GameRun.ToMainMenu + "\nclick Quit\nwait 1").Screens.Length);
+    }
+
+    [Fact]
+    public void A_mistake_prints_one_error_and_the_game_goes_on()
+    {
+        var run = new GameRun("click Nothing\ndance\nwait 0.1");
+        Assert.Single(Regex.Matches(run.Screens[0], "^error: no Button 'Nothing' on screen", RegexOptions.Multiline));
+        Assert.Contains("error: unknown command 'dance'", run.Screens[1]);
+        Assert.Contains("time 0.10", run.Last);
     }
 }
