@@ -111,7 +111,11 @@ namespace UnityEngine
                     if (now) Awaken(c);
                     else if (c.enableSent) SendEnable((Behaviour)c, false);
                 }
-                if (!now) routines.RemoveAll(r => r.owner.gameObject == (object)g);
+                if (!now)
+                {
+                    routines.RemoveAll(r => r.owner.gameObject == (object)g);
+                    contacts.RemoveWhere(p => p.Item1.gameObject == (object)g || p.Item2.gameObject == (object)g);
+                }
             }
             foreach (Transform child in g.transform.children.ToArray()) Refresh(child.gameObject);
         }
@@ -124,6 +128,12 @@ namespace UnityEngine
                 Send(c, "Awake");
             }
             if (c is Behaviour b && b.enabled && !c.enableSent && c.gameObject.activeInHierarchy) SendEnable(b, true);
+        }
+
+        // A disabled collider's contacts are forgotten, so enabling it again starts a new overlap.
+        internal static void Forget(Behaviour b)
+        {
+            contacts.RemoveWhere(p => p.Item1 == (object)b || p.Item2 == (object)b);
         }
 
         internal static void SendEnable(Behaviour b, bool on)

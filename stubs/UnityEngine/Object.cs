@@ -157,6 +157,7 @@ namespace UnityEngine
             {
                 if (isEnabled == value) return;
                 isEnabled = value;
+                if (!value) Host.Forget(this);
                 if (awoken && gameObject.activeInHierarchy) Host.SendEnable(this, value);
             }
         }
