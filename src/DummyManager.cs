@@ -82,11 +82,12 @@ public class DummyManager : Singleton<DummyManager>
     }
 
     /// <summary>
-    /// Leaves isRoundOver as it is, so the timeout in Update calls RoundOver only once per
-    /// instance.
+    /// Clears isRoundOver and shows the controls again, so every round can end on its timeout.
     /// </summary>
     public void RoundStart()
     {
+        isRoundOver = false;
+        hudControls.SetActive(true);
         tapButton.SetActive(false);
         roundEndPanel.SetActive(false);
         runningCounter = roundTimer;
