@@ -54,6 +54,17 @@ public class DataManager : Singleton<DataManager>
 
     public void AddScore(int score)
     {
+        currentScore += score;
+        if (currentScore > highScore)
+        {
+            highScore = currentScore;
+            PlayerPrefs.SetInt(DataItemID.HighScore.ToString(), highScore);
+        }
+
+        if (OnScoreUpdated != null)
+        {
+            OnScoreUpdated(currentScore);
+        }
     }
 
     #region AudioSettings

@@ -69,4 +69,99 @@ public class InProcessTests
         machine.SwitchState(b);
         Assert.Equal("+a+aa-a+b", calls);
     }
+
+    // The runner prototype: a tagged player with PlayerMovements and PlayerPhysics, a camera and
+    // PlayerController, after its first frame.
+    static GameObject Runner()
+    {
+        new GameObject("Camera").AddComponent<Camera>();
+        GameObject player = new GameObject("Player") { tag = "Player" };
+        player.AddComponent<Rigidbody2D>();
+        player.AddComponent<BoxCollider2D>().isTrigger = true;
+        PlayerMovements movements = player.AddComponent<PlayerMovements>();
+        movements.horizontalSpeed = 100;
+        movements.verticalSpeed = 200;
+        player.AddComponent<PlayerPhysics>();
+        PlayerController controller = new GameObject("PlayerController").AddComponent<PlayerController>();
+        controller.shakeDuration = 1;
+        controller.shakeMagnitude = 1;
+        Host.Step();
+        GameManager.Instance.SwitchGameState(StateID.Gameplay);
+        GameManager.Instance.StartGameplay(true);
+        return player;
+    }
+
+    static GameObject Box(string tag)
+    {
+        GameObject box = new GameObject(tag) { tag = tag };
+        box.AddComponent<BoxCollider2D>();
+        return box;
+    }
+
+    [Fact]
+    public void A_tap_pushes_the_runner_up_and_left_or_right()
+    {
+        Rigidbody2D body = Runner().GetComponent<Rigidbody2D>();
+        InputManager.Instance.BroadCastEvent(TapRegion.Center);
+        Assert.True(body.velocity.x == 0 && body.velocity.y > 0);
+        InputManager.Instance.BroadCastEvent(TapRegion.Left);
+        Assert.True(body.velocity.x < 0 && body.velocity.y > 0);
+        InputManager.Instance.BroadCastEvent(TapRegion.Center);
+        Assert.True(body.velocity.x < 0);
+        InputManager.Instance.BroadCastEvent(TapRegion.Right);
+        Assert.True(body.velocity.x > 0);
+    }
+
+    [Fact]
+    public void A_hurdle_stops_input_shakes_the_camera_and_ends_the_game_later()
+    {
+        GameObject player = Runner();
+        StateID last = StateID.None;
+        GameManager.OnGameStateSwitched += state => last = state;
+        Box("Hurdle");
+        Host.Step();
+        Host.Step();
+        Assert.NotEqual(0, CameraController.mainCam.transform.localPosition.x);
+        InputManager.Instance.BroadCastEvent(TapRegion.Left);
+        Assert.Equal(0, player.GetComponent<Rigidbody2D>().velocity.x);
+        Assert.False(player.GetComponent<Collider2D>().enabled);
+
+        for (int frame = 0; frame < 40; frame++) Host.Step();
+        Assert.Equal(StateID.None, last);
+        for (int frame = 0; frame < 10; frame++) Host.Step();
+        Assert.Equal(StateID.GameOver, last);
+        Assert.False(player.activeSelf);
+    }
+
+    [Fact]
+    public void A_score_box_scores_once_and_keeps_the_high_score()
+    {
+        Runner();
+        DataManager.currentScore = 0;
+        DataManager.highScore = 0;
+        int updates = 0;
+        DataManager.Instance.OnScoreUpdated += score => updates++;
+        GameObject scoreBox = Box("ScoreBox");
+        Host.Step();
+        Host.Step();
+        Assert.False(scoreBox.activeSelf);
+        Assert.Equal(1, DataManager.currentScore);
+        Assert.Equal(1, updates);
+        Assert.Equal(1, PlayerPrefs.GetInt("HighScore"));
+    }
+
+    [Fact]
+    public void Gameplay_resets_and_shows_the_runner_and_game_over_hides_it()
+    {
+        GameObject player = Runner();
+        player.transform.position = new Vector3(4, 5, 0);
+        player.GetComponent<Collider2D>().enabled = false;
+        GameManager.Instance.SwitchGameState(StateID.GameOver);
+        Assert.False(player.activeSelf);
+
+        GameManager.Instance.SwitchGameState(StateID.Gameplay);
+        Assert.True(player.activeSelf);
+        Assert.True(player.transform.position == Vector3.zero);
+        Assert.True(player.GetComponent<Collider2D>().enabled);
+    }
 }
