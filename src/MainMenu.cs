@@ -30,12 +30,23 @@ public class MainMenu : Menu
 
 	public void OnActive_SFX()
 	{
-		
+		// Switches effects between on (1) and off (0), as the settings toggle does.
+		SoundManager.SetSFXVolume(SoundManager.GetSFXVolume() > 0 ? 0f : 1f);
 	}
 
 	public void OnActive_BGM()
 	{
-		
+		// Switches music between on (1) and off (0), as the settings music toggle does.
+		if (SoundManager.GetBGMVolume() > 0)
+		{
+			SoundManager.DisableSoundImmediate();
+			SoundManager.SetBGMVolume(0f);
+		}
+		else
+		{
+			SoundManager.SetBGMVolume(1f);
+			SoundManager.EnableSoundImmediate();
+		}
 	}
 
 	public void OnActive_Back()

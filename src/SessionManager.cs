@@ -70,9 +70,9 @@ public class SessionManager : Singleton<SessionManager>
         // round's number.
         GameManager.Instance.SwitchGameState(StateID.GameOver);
 
-        // With maxRounds 3, the match ends after the second round, or earlier when either
+        // With maxRounds 3, the match ends after the third round, or earlier when either
         // fighter's health hits 0.
-        if(DataManager.roundNumber >= maxRounds || PlayerNeo.Instance.health <= 0 || EnemyNeo.Instance.health <= 0)
+        if(DataManager.roundNumber > maxRounds || PlayerNeo.Instance.health <= 0 || EnemyNeo.Instance.health <= 0)
         {
             GUIManager.Instance.OpenMenu(MenuID.GameOverMenu);
         }

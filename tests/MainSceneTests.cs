@@ -142,4 +142,25 @@ public class MainSceneTests
         Assert.Contains("error: unknown command 'dance'", run.Screens[1]);
         Assert.Contains("time 0.10", run.Last);
     }
+
+    [Fact]
+    public void Main_menu_sfx_and_bgm_switch_their_volumes_off_and_on()
+    {
+        var run = new GameRun(GameRun.ToMainMenu + "\nclick SFX\nclick BGM\nclick Settings\nclick Back\nclick BGM\nclick SFX\nclick Settings");
+        Assert.Contains("lobby music muted", run.Log);
+        Assert.Contains("Slider Volume: 0\n  Toggle Music: off\n  Toggle SFX: off", run.Screens[5]);
+        Assert.Contains("Slider Volume: 1\n  Toggle Music: on\n  Toggle SFX: on", run.Last);
+    }
+
+    [Fact]
+    public void A_match_lasts_max_rounds_then_the_game_is_over()
+    {
+        string dodging = string.Concat(Enumerable.Repeat("\nkey A\nwait 1.5", 21));
+        string round = dodging + "\nclick Continue\nclick NextRound";
+        var run = new GameRun(GameRun.ToRound + string.Concat(Enumerable.Repeat(round, 10)) + dodging);
+        Assert.DoesNotContain("error", run.Output);
+        Assert.Contains("Text Round: 11", run.Output);
+        Assert.Equal(11, Regex.Matches(run.Log, "Switching state: GameOver").Count);
+        Assert.Contains("Image WinStatus", run.Last);
+    }
 }
