@@ -179,7 +179,7 @@ namespace UnityEngine
 
         static List<MonoBehaviour> Live()
         {
-            return objects.ToList().SelectMany(g => g.components.ToList()).OfType<MonoBehaviour>().Where(IsLive).ToList();
+            return objects.SelectMany(g => g.components).OfType<MonoBehaviour>().Where(IsLive).ToList();
         }
 
         static void Broadcast(string message)
