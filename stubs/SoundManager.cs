@@ -1,6 +1,9 @@
 // Stand-in for the third-party SoundManager script that the game calls (outside code, not part of
 // Unity), written from its callers: one hidden object with a music and an effects AudioSource, made on
 // first use and kept across scenes. What is heard goes to the log through the AudioSource stand-in.
+// Muting keeps the music volume, and unmuting brings it back (1 when none was kept in this run), so
+// the settings' Music toggle can switch the music off and on again at the level it had. A volume of 0
+// is not kept: the settings screen opening, or its slider at 0, would make that unmute silent.
 using System.Collections;
 using UnityEngine;
 
@@ -11,6 +14,7 @@ public class SoundManager : MonoBehaviour
     AudioSource effects;
     float bgmVolume = 1;
     float sfxVolume = 1;
+    float keptBGMVolume = 1;
 
     static SoundManager Get()
     {
@@ -68,23 +72,31 @@ public class SoundManager : MonoBehaviour
 
     public static void SetSFXVolume(float volume) { Get().sfxVolume = volume; }
 
-    /// <summary>The settings slider's level: sets the music volume and ends a mute.</summary>
+    /// <summary>The settings slider's level: sets the music volume, kept for an unmute when above
+    /// 0, and ends a mute without bringing an earlier kept volume back.</summary>
     public static void SetGlobalVolume(float volume)
     {
+        SoundManager m = Get();
         SetBGMVolume(volume);
-        EnableSoundImmediate();
+        if (volume > 0) m.keptBGMVolume = volume;
+        m.music.mute = false;
+        m.effects.mute = false;
     }
 
+    /// <summary>Keeps the music volume it had when above 0, then mutes every source.</summary>
     public static void DisableSoundImmediate()
     {
         SoundManager m = Get();
+        if (m.bgmVolume > 0) m.keptBGMVolume = m.bgmVolume;
         m.music.mute = true;
         m.effects.mute = true;
     }
 
+    /// <summary>Unmutes every source and brings the kept music volume back.</summary>
     public static void EnableSoundImmediate()
     {
         SoundManager m = Get();
+        m.bgmVolume = m.keptBGMVolume;
         m.music.volume = m.bgmVolume;
         m.effects.volume = m.sfxVolume;
         m.music.mute = false;

@@ -25,15 +25,15 @@ public class MainSceneTests
     [Fact]
     public void Settings_change_what_plays_and_are_saved_for_the_next_run()
     {
-        var run = new GameRun(GameRun.ToMainMenu + "\nclick Settings\ntoggle Music\ntoggle Music\nslide Volume 0.5\ntoggle SFX\nclick Back");
+        var run = new GameRun(GameRun.ToMainMenu + "\nclick Settings\nslide Volume 0.6\ntoggle Music\ntoggle Music\ntoggle SFX\nclick Back");
         Assert.Contains("Slider Volume: 1\n  Toggle Music: on\n  Toggle SFX: on", run.Screens[3]);
-        Assert.Contains("lobby music muted", run.Log);
-        Assert.Contains("lobby music plays in a loop at volume 0.00", run.Log.Substring(run.Log.IndexOf("muted")));
-        Assert.Contains("lobby music heard at volume 0.50", run.Log);
+        Assert.Contains("lobby music muted at volume 0.60", run.Log);
+        Assert.Contains("lobby music plays in a loop at volume 0.60", run.Log.Substring(run.Log.IndexOf("muted at volume 0.60")));
+        Assert.Contains("Slider Volume: 0.6\n  Toggle Music: on", run.Screens[6]);
         Assert.Contains("Button Play", run.Last);
 
         var again = new GameRun(GameRun.ToMainMenu + "\nclick Settings", dataPath: run.DataPath);
-        Assert.Contains("Slider Volume: 0.5\n  Toggle Music: on\n  Toggle SFX: off", again.Last);
+        Assert.Contains("Slider Volume: 0.6\n  Toggle Music: on\n  Toggle SFX: off", again.Last);
     }
 
     [Fact]
