@@ -19,6 +19,7 @@ namespace UnityEngine
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Routine> routines = new List<Routine>();
+        static readonly List<Object> doomed = new List<Object>();
         static HashSet<(BoxCollider2D, BoxCollider2D)> contacts = new HashSet<(BoxCollider2D, BoxCollider2D)>();
         static readonly Dictionary<(Type, string), MethodInfo> messages = new Dictionary<(Type, string), MethodInfo>();
         static int frame;
@@ -59,6 +60,7 @@ namespace UnityEngine
             RunRoutines(false);
             Broadcast("LateUpdate");
             RunRoutines(true);
+            DestroyDoomed();
             Input.down.Clear();
             Input.up.Clear();
             inFrame = false;
@@ -70,6 +72,7 @@ namespace UnityEngine
             foreach (GameObject g in objects) MarkDestroyed(g);
             objects.Clear();
             routines.Clear();
+            doomed.Clear();
             contacts.Clear();
             Input.held.Clear();
             Input.down.Clear();
@@ -90,6 +93,29 @@ namespace UnityEngine
             }
             objects.RemoveAll(g => g.destroyed);
             Scenes[sceneName]();
+        }
+
+        internal static void Destroy(Object target)
+        {
+            if (!doomed.Contains(target)) doomed.Add(target);
+        }
+
+        // Objects go at the end of the frame, as in Unity: a GameObject leaves the hierarchy first (OnDisable).
+        static void DestroyDoomed()
+        {
+            foreach (Object target in doomed.ToList())
+            {
+                if (!(target is GameObject g))
+                {
+                    target.destroyed = true;
+                    continue;
+                }
+                g.SetActive(false);
+                g.transform.parentTransform?.children.Remove(g.transform);
+                MarkDestroyed(g);
+            }
+            doomed.Clear();
+            objects.RemoveAll(g => g.destroyed);
         }
 
         static void MarkDestroyed(GameObject g)

@@ -49,6 +49,8 @@ namespace UnityEngine
             return copy;
         }
 
+        public static void Destroy(Object obj) { Host.Destroy(obj); }
+
         public static void DontDestroyOnLoad(Object target)
         {
             Transform t = target is GameObject g ? g.transform : ((Component)target).transform;
