@@ -87,8 +87,8 @@ public class AIController : Singleton<AIController>
             enemyController.Punch();
         }
 
-        // Counts idle time outside the FSM as well, so the Monitor state can advance the same
-        // counter twice per frame.
+        // Counts idle time outside the FSM as well, so an idle player is punched even when the
+        // FSM is not in Monitor. Only this counts, so the time advances once per frame.
         if (isPlayerInactive)
         {
             plrInactiveRngCntr += Time.deltaTime;
@@ -142,7 +142,6 @@ public class AIController : Singleton<AIController>
         Debug.Log("AI_FSM_UPDATE: Monitor");
         if (isPlayerInactive)
         {
-            plrInactiveRngCntr += Time.deltaTime;
             if (plrInactiveRngCntr > playerInactivityTime)
             {
                 enemyController.Punch();
@@ -241,7 +240,7 @@ public class AIController : Singleton<AIController>
         }
     }
 
-    void OnDisabe()
+    void OnDisable()
     {
         SessionManager.Instance.Delegate_OnRoundBegin -= Handle_OnRoundStart;
         SessionManager.Instance.Delegate_OnRoundEnd -= Handle_OnRoundEnd;

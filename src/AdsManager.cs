@@ -56,11 +56,13 @@ public class AdsManager : Singleton<AdsManager>
     }
 
     /// <summary>
-    /// Only builds the view and request; the banner is loaded later by ShowBanner.
+    /// Builds the view once, with the handlers InitAds attaches, and a new request on every call;
+    /// the banner is loaded later by ShowBanner.
     /// </summary>
     void ReqeustBanner()
     {
-        bannerView = new BannerView(bannerAdID, AdSize.Banner, AdPosition.Bottom);
+        if (bannerView == null)
+            bannerView = new BannerView(bannerAdID, AdSize.Banner, AdPosition.Bottom);
         bannerRequest = BuildRequest();
     }
 
@@ -101,8 +103,7 @@ public class AdsManager : Singleton<AdsManager>
     void BannerView_OnAdLoaded(object sender, System.EventArgs e)
     {
         consoleUI.text = consoleUI.text + ";Banner load";
-        // After a successful load the banner view is replaced by a new one that has not been
-        // loaded and has no handlers.
+        // After a successful load a new request is built; the loaded view keeps its handlers.
         ReqeustBanner();
     }
 

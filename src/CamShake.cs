@@ -5,9 +5,12 @@ public class CamShake : MonoBehaviour
 {
 	public float dur;
 	public float mag;
+	Vector3 originalPos;
 
 	void Start()
 	{
+		// The rest position, taken once, so a shake started during another still returns here.
+		originalPos = transform.localPosition;
 		StartCoroutine(Shake(2f, 2f));
 	}
 
@@ -25,8 +28,6 @@ public class CamShake : MonoBehaviour
 	/// </summary>
 	public IEnumerator Shake(float duration, float magnitude)
 	{
-		Vector3 originalPos = transform.localPosition;
-
 		float elapsed = 0f;
 
 		while(elapsed < dur)
@@ -34,7 +35,7 @@ public class CamShake : MonoBehaviour
 			float x = Random.Range(-1f, 1f) * mag;
 			float y = Random.Range(-1f, 1f) * mag;
 
-			transform.localPosition = new Vector3(x, y, originalPos.z);
+			transform.localPosition = new Vector3(originalPos.x + x, originalPos.y + y, originalPos.z);
 
 			elapsed += Time.deltaTime;
 			yield return null;

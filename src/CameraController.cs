@@ -52,9 +52,8 @@ public class CameraController : Singleton<CameraController>
         while (elapsed < duration)
         {
             float x = UnityEngine.Random.Range(-0.2f,0.2f) * magnitude;
-            // x replaces the position rather than adding to it, so the camera jitters around x =
-            // 0.
-            mainCam.transform.localPosition = new Vector3(x, originalPos.y, originalPos.z);
+            // x is added to the start position, so the camera jitters around where it was.
+            mainCam.transform.localPosition = new Vector3(originalPos.x + x, originalPos.y, originalPos.z);
 
 
             elapsed += Time.deltaTime;

@@ -17,6 +17,15 @@ public class EnemyIdle : StateNeo
         Singleton<SessionManager>.Instance.Delegate_OnRoundEnd += Handle_OnRoundEnd;
     }
 
+    private void OnDisable()
+    {
+        controller.OnCollisionDelegate -= Handle_OnCollision;
+        if (Singleton<SessionManager>.Instance != null)
+        {
+            Singleton<SessionManager>.Instance.Delegate_OnRoundEnd -= Handle_OnRoundEnd;
+        }
+    }
+
     private void Awake()
     {
     }

@@ -24,8 +24,15 @@ public class EnemyInitJab : StateNeo
         controller.SwitchAnimation(EnemyAnimState.InitJab);
         SoundManager.PlaySFX(sfxInitPunch);
         delay = Singleton<AIController>.Instance.attackInitDelay;
-        // Runs on this component, so EnemyNeo's StopAllCoroutines does not cancel it.
+        // Runs on this component, so EnemyNeo's StopAllCoroutines does not cancel it; Exit does.
         StartCoroutine(DelayedSwitch(delay));
+    }
+
+    public override void Exit()
+    {
+        base.Exit();
+        // A wind-up cut short by a hit, a block or the round's end must not punch later.
+        StopAllCoroutines();
     }
 
     IEnumerator DelayedSwitch(float delay)

@@ -8,7 +8,7 @@ public class HUD : Menu
 	public Text txtRoundNumber;
 
 	/// <summary>
-	/// The subscriptions are made again on every enable.
+	/// The subscriptions are made again on every enable and removed on every disable.
 	/// </summary>
 	private void OnEnable()
 	{
@@ -73,6 +73,12 @@ public class HUD : Menu
 		if(Singleton<DataManager>.Instance != null) 
 		{
 			Singleton<DataManager>.Instance.OnScoreUpdated -= Handle_OnScoreUpdated;
+		}
+
+		if (Singleton<SessionManager>.Instance != null)
+		{
+			Singleton<SessionManager>.Instance.Delegate_OnRoundBegin -= Handle_OnRoundStart;
+			Singleton<SessionManager>.Instance.Delegate_OnRoundEnd -= Handle_OnRoundEnd;
 		}
 	}
 }

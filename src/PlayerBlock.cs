@@ -14,8 +14,8 @@ public class PlayerBlock : StateNeo
     {
         base.Enter();
         controller.SwitchAnimation(PlayerState.Block);
-        controller.animDelayDict.TryGetValue(PlayerState.Dodge, out var length);
-        // Returns to idle right after the recorded clip length.
-        controller.SwitchStateDelayed(controller.stateIdle, 0);
+        controller.animDelayDict.TryGetValue(PlayerState.Block, out var length);
+        // Returns to idle after the recorded clip length plus the Block offset.
+        controller.SwitchStateDelayed(controller.stateIdle, length);
     }
 }

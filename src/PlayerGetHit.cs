@@ -15,8 +15,8 @@ public class PlayerGetHit : StateNeo
     {
         base.Enter();
         controller.SwitchAnimation(PlayerState.GetHit);
-        // Uses the Dodge offset, 0.33 s, after the clip.
-        controller.animDelayDict.TryGetValue(PlayerState.Dodge, out var length);
+        // Uses the GetHit offset, 0.25 s, after the clip.
+        controller.animDelayDict.TryGetValue(PlayerState.GetHit, out var length);
         controller.SwitchStateDelayed(controller.stateIdle, length);
         // An empty sfxGetHit array throws.
         var x = Random.Range(0, sfxGetHit.Length);

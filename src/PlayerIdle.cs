@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Player idle state: it reads keys and takes enemy hits only while not busy.
+/// Player idle state: it reads keys and takes enemy hits only while not busy, hits only while ready.
 /// </summary>
 public class PlayerIdle : StateNeo
 {
@@ -20,6 +20,11 @@ public class PlayerIdle : StateNeo
     {
         // physx must be assigned in the scene before this enables.
         physx.Delegate_OnCollision += Handle_OnCollision;
+    }
+
+    private void OnDisable()
+    {
+        physx.Delegate_OnCollision -= Handle_OnCollision;
     }
 
     public override void Init(string name, int id)
@@ -73,7 +78,7 @@ public class PlayerIdle : StateNeo
 
     private void Handle_OnCollision(string collisionTag)
     {
-        if (isBusy)
+        if (isBusy || !controller.isReady)
             return;
 
         if (collisionTag == "Enemy")

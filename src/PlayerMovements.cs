@@ -39,9 +39,10 @@ public class PlayerMovements : MonoBehaviour
         
         movementVector = new Vector3(x * horizontalSpeed, verticalSpeed);
         // Velocity is cleared first, so each tap replaces the current motion instead of adding to
-        // it.
+        // it. The fixed step, not the frame's duration, scales the push, so any frame rate gives
+        // the same push.
         Singleton<PlayerController>.Instance.playerPhysics.rBody.velocity = Vector2.zero;
-        Singleton<PlayerController>.Instance.playerPhysics.rBody.AddForce(movementVector * Time.deltaTime);
+        Singleton<PlayerController>.Instance.playerPhysics.rBody.AddForce(movementVector * Time.fixedDeltaTime);
     }
 
     private void OnDisable()

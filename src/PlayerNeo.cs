@@ -102,7 +102,8 @@ public class PlayerNeo : Singleton<PlayerNeo>
 
     private void Update()
     {
-        if (currentState != null)
+        // Input is read only while the player is ready, i.e. during a round.
+        if (currentState != null && isReady)
         {
             currentState.Execute();
         }

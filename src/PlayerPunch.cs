@@ -21,7 +21,7 @@ public class PlayerPunch : StateNeo {
 
         float animDelay;
         // A missing key leaves animDelay at 0, so the switch to idle happens with no delay.
-        controller.animDelayDict.TryGetValue(PlayerState.Dodge, out animDelay);
+        controller.animDelayDict.TryGetValue(PlayerState.Punch, out animDelay);
         controller.SwitchStateDelayed(controller.stateIdle, animDelay);
     }
 

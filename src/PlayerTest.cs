@@ -80,9 +80,11 @@ public class PlayerTest : MonoBehaviour
     {
         TakeInput = false;
         rndr.sprite = takeDamageSprite;
-        // Cancels pending SnapBack and ToIdleAfterAttack; ToIdle restores only the sprite and
-        // input.
+        // Cancels pending SnapBack and ToIdleAfterAttack, so their hit box and position are
+        // restored here; ToIdle restores the sprite and input.
         StopAllCoroutines();
+        attackHitBox.SetActive(false);
+        this.transform.localPosition = initialPos;
         StartCoroutine(ToIdle());
     }
 

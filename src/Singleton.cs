@@ -8,8 +8,8 @@ public class Singleton<Template> : MonoBehaviour where Template : Component
 	{
 		get
 		{
-			// The flag is static per Template type. After an enabled instance is disabled,
-			// Instance returns null for that type, so callers null-check.
+			// The flag is static per Template type. After the registered instance is disabled
+			// while enabled, Instance returns null for that type, so callers null-check.
 			if (isExiting)
 			{
 				return null;
@@ -35,11 +35,15 @@ public class Singleton<Template> : MonoBehaviour where Template : Component
 
 	public virtual void Awake()
 	{
-		// Only the first instance registers and survives scene loads.
+		// Only the first instance registers and survives scene loads; a later copy is destroyed.
 		if (_instance == null)
 		{
 			_instance = this as Template;
 			DontDestroyOnLoad(gameObject);
+		}
+		else if (_instance != this)
+		{
+			Destroy(gameObject);
 		}
 	}
 
@@ -47,7 +51,7 @@ public class Singleton<Template> : MonoBehaviour where Template : Component
 	
 	public virtual void OnDisable()
 	{
-		if (this.enabled)
+		if (this.enabled && _instance == this)
 		{
 			isExiting = true;
 		}

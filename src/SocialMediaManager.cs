@@ -33,7 +33,7 @@ public class SocialMediaManager : Singleton<SocialMediaManager>
         AndroidJavaObject intentObject = new AndroidJavaObject("android.content.Intent");
         intentObject.Call<AndroidJavaObject>("setAction", intentClass.GetStatic<string>("ACTION_SEND"));
         intentObject.Call<AndroidJavaObject>("setType", "text/plain");
-        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "Score");
+        intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), textBody);
 
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer"); 
@@ -55,6 +55,7 @@ public class SocialMediaManager : Singleton<SocialMediaManager>
         SS.Apply();
         
         byte[] bytes = SS.EncodeToPNG();
+        Destroy(SS);
         // The name has one-second resolution, so two screenshots in the same second share a name
         // and the later write overwrites the earlier file.
         string path = Path.Combine(Application.persistentDataPath, DateTime.Now.ToString("yyyy-MM-dd-HHmmss"));
@@ -76,7 +77,7 @@ public class SocialMediaManager : Singleton<SocialMediaManager>
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_TEXT"), "msg");
         intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), "sub");
         // This setType replaces the earlier "text/plain", so the intent carries this type.
-        intentObject.Call<AndroidJavaObject>("setType", "image/jpg");
+        intentObject.Call<AndroidJavaObject>("setType", "image/png");
 
         AndroidJavaClass unity = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
         AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject>("currentActivity");

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using UnityEngine;
+using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
@@ -70,6 +71,45 @@ public class InProcessTests
         Assert.Equal("+a+aa-a+b", calls);
     }
 
+    [Fact]
+    public void A_second_copy_of_a_singleton_is_destroyed_and_the_first_stays_the_instance()
+    {
+        SocialMediaManager first = new GameObject("First").AddComponent<SocialMediaManager>();
+        GameObject copy = new GameObject("Copy");
+        copy.AddComponent<SocialMediaManager>();
+        copy.SetActive(false);
+        Host.Step();
+        Assert.True(copy == null);
+        Assert.Same(first, SocialMediaManager.Instance);
+    }
+
+    [Fact]
+    public void A_disabled_ai_or_hud_no_longer_hears_the_rounds()
+    {
+        GameObject aiObject = new GameObject("AIController"), playerObject = new GameObject("Player"), hudObject = new GameObject("HUD");
+        aiObject.SetActive(false);
+        playerObject.SetActive(false);
+        hudObject.SetActive(false);
+        AIController ai = aiObject.AddComponent<AIController>();
+        ai.plrController = playerObject.AddComponent<PlayerNeo>();
+        ai.attackDelay = 2;
+        HUD hud = hudObject.AddComponent<HUD>();
+        hud.roundCounter = new GameObject("Round").AddComponent<Text>();
+        aiObject.SetActive(true);
+        hudObject.SetActive(true);
+        DataManager.roundNumber = 1;
+        SessionManager.Instance.BeginRound();
+        Assert.Equal(1.8f, ai.attackDelay, 3);
+        Assert.Equal("1", hud.roundCounter.text);
+
+        aiObject.SetActive(false);
+        hudObject.SetActive(false);
+        hud.roundCounter.text = "";
+        SessionManager.Instance.BeginRound();
+        Assert.Equal(1.8f, ai.attackDelay, 3);
+        Assert.Equal("", hud.roundCounter.text);
+    }
+
     // The runner prototype: a tagged player with PlayerMovements and PlayerPhysics, a camera and
     // PlayerController, after its first frame.
     static GameObject Runner()
@@ -110,6 +150,13 @@ public class InProcessTests
         Assert.True(body.velocity.x < 0);
         InputManager.Instance.BroadCastEvent(TapRegion.Right);
         Assert.True(body.velocity.x > 0);
+
+        // A longer frame gives the same push.
+        Vector2 push = body.velocity;
+        Time.timeScale = 0.5f;
+        Host.Step();
+        InputManager.Instance.BroadCastEvent(TapRegion.Right);
+        Assert.True(body.velocity == push);
     }
 
     [Fact]

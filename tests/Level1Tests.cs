@@ -41,6 +41,11 @@ public class Level1Tests
         Assert.Contains("Sprite EnemyHitBox: hit box", run.Screens[3]);
         Assert.Contains("Sprite PlayerTest: player damage at (0.00, -2.00)", run.Screens[4]);
         Assert.Contains("Sprite PlayerTest: player idle at (-1.00, -2.00)", run.Last);
+
+        var hitWhileAttacking = new GameRun("click TapToFight\nwait 5.4\nkey W\nwait 0.1\nwait 0.5", "Level1");
+        Assert.Contains("Sprite PlayerTest: player damage", hitWhileAttacking.Screens[4]);
+        Assert.Contains("Sprite PlayerTest: player idle", hitWhileAttacking.Last);
+        Assert.DoesNotContain("PlayerHitBox", hitWhileAttacking.Last);
     }
 
     [Fact]
@@ -74,5 +79,8 @@ public class Level1Tests
         Assert.Contains("PlayerTestNeo: player box at (3.00, -1.00) box on", run.Screens[9]);
         Assert.Contains("COL: EnemyTestNeo", run.Log);
         Assert.Contains("PlayerTestNeo: player box at (3.00, -1.00) box off", run.Last);
+
+        var clickedDuringShake = new GameRun("wait 0.1\nkey Mouse0\nwait 1", "Level1");
+        Assert.Contains("Camera Camera at (0.00, 0.00)", clickedDuringShake.Last);
     }
 }

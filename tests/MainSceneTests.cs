@@ -1,3 +1,4 @@
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
@@ -51,15 +52,22 @@ public class MainSceneTests
     [Fact]
     public void A_punch_is_blocked_or_lands()
     {
-        var run = new GameRun(GameRun.ToRound + "\nkey W\nwait 0.1");
+        var run = new GameRun(GameRun.ToRound + "\nwait 3.1\nkey W\nwait 1.5");
         bool blocked = run.Log.Contains("ENEMY_STATE: Enemy (EnemyBlock)");
         Assert.Contains(blocked ? "EnemyHealth: 100" : "EnemyHealth: 90", run.Last);
+        // The punch cut the enemy's wind-up short, so its blow never comes.
+        Assert.True(run.LoggedAt(@"Enemy \(EnemyInitJab\)") < run.LoggedAt("Punch$"));
+        Assert.DoesNotContain("ENEMY_STATE: Enemy (EnemyPunch)", run.Log);
+        // The player is back in idle (the AI watches again) the punch offset, 0.3 s, after the 1 s clip.
+        Match idleAgain = Regex.Match(run.Log, @"\[([\d.]+)\] Punch\n(?:.*\n)*?\[([\d.]+)\] AI_FSM_ENTER: Monitor");
+        Assert.Equal(1.3, double.Parse(idleAgain.Groups[2].Value, CultureInfo.InvariantCulture) - double.Parse(idleAgain.Groups[1].Value, CultureInfo.InvariantCulture), 2);
     }
 
     [Fact]
     public void An_idle_player_is_punched()
     {
-        var run = new GameRun(GameRun.ToRound + "\nwait 2.3");
+        var run = new GameRun(GameRun.ToRound + "\nwait 3.8");
+        Assert.InRange(run.LoggedAt(@"Enemy \(EnemyInitJab\)") - run.LoggedAt("Switching state: Gameplay$"), 3, 3.1);
         Assert.True(run.LoggedAt(@"Enemy \(EnemyInitJab\)") < run.LoggedAt(@"Enemy \(EnemyPunch\)"));
         Assert.Contains("PlayerHealth: 90", run.Last);
     }
@@ -77,18 +85,21 @@ public class MainSceneTests
     [Fact]
     public void The_timer_ends_the_round_and_next_round_starts_round_two()
     {
-        var run = new GameRun(GameRun.ToRound + "\nwait 31\nwait 0.6\nclick Continue\nclick NextRound");
+        var run = new GameRun(GameRun.ToRound + "\nwait 31\nkey W\nwait 0.6\nclick Continue\nclick NextRound");
         Assert.Contains("Image Winner: enemy portrait\n  Text Comment: Enemy leads: comment 2\n  Text FPS", run.Screens[6]);
-        Assert.Contains("Button Continue", run.Screens[7]);
-        Assert.Contains("Button NextRound\n  Button PlayAgain\n  Button Home\n  Button Share\n  Button Screenshot", run.Screens[8]);
+        Assert.Contains("Button Continue", run.Screens[8]);
+        Assert.Contains("Button NextRound\n  Button PlayAgain\n  Button Home\n  Button Share\n  Button Screenshot", run.Screens[9]);
         Assert.Contains("Text Round: 2", run.Last);
+        // Between rounds the player takes no input.
+        Assert.DoesNotMatch(@"\] Punch\n", run.Log);
     }
 
     [Fact]
     public void A_knock_out_ends_the_game_and_main_menu_hides_the_fighters()
     {
-        var run = new GameRun(GameRun.ToRound + "\nwait 31.6\nclick Continue\nclick NextRound\nwait 8\nclick MainMenu");
+        var run = new GameRun(GameRun.ToRound + "\nwait 31.6\nclick Continue\nclick NextRound\nwait 18\nclick MainMenu");
         Assert.Contains("Image WinStatus: you lose", run.Screens[9]);
+        Assert.Equal(2, Regex.Matches(run.Log, "Switching state: GameOver").Count);
         Assert.Contains("Button Play", run.Last);
         Assert.DoesNotContain("Sprite", run.Last);
     }
@@ -119,8 +130,8 @@ public class MainSceneTests
     [Fact]
     public void Ads_show_their_steps_in_the_console()
     {
-        var run = new GameRun("wait 0.1\nclick ShowBanner\nclick ShowInterstitial");
-        Assert.Contains("Text AdsConsole: ;Disp banr;Banner load;Disp inter", run.Last);
+        var run = new GameRun("wait 0.1\nclick ShowBanner\nclick ShowInterstitial\nclick ShowBanner");
+        Assert.Contains("Text AdsConsole: ;Disp banr;Banner load;Disp inter;Disp banr;Banner load", run.Last);
         Assert.Contains("[ads] banner", run.Log);
         Assert.Contains("[ads] interstitial", run.Log);
     }
