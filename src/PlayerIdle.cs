@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Player idle state: it reads keys and takes enemy hits only while not busy, hits only while ready.
+/// Player idle state: it reads keys and takes enemy hits only while not busy and the player is ready.
 /// </summary>
 public class PlayerIdle : StateNeo
 {
