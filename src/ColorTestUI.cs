@@ -12,6 +12,6 @@ public class ColorTestUI : MonoBehaviour
 
 	public void ColorChanger(Color color)
 	{
-		Singleton<ColorTest>.Instance.ChangeColor(color);
+		ColorTest.Instance.ChangeColor(color);
 	}
 }

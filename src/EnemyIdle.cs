@@ -14,15 +14,15 @@ public class EnemyIdle : StateNeo
         // controller is only set in Init, so the serialized reference and SessionManager must
         // already exist when this enables.
         controller.OnCollisionDelegate += Handle_OnCollision;
-        Singleton<SessionManager>.Instance.Delegate_OnRoundEnd += Handle_OnRoundEnd;
+        SessionManager.Instance.Delegate_OnRoundEnd += Handle_OnRoundEnd;
     }
 
     private void OnDisable()
     {
         controller.OnCollisionDelegate -= Handle_OnCollision;
-        if (Singleton<SessionManager>.Instance != null)
+        if (SessionManager.Instance != null)
         {
-            Singleton<SessionManager>.Instance.Delegate_OnRoundEnd -= Handle_OnRoundEnd;
+            SessionManager.Instance.Delegate_OnRoundEnd -= Handle_OnRoundEnd;
         }
     }
 
@@ -76,7 +76,7 @@ public class EnemyIdle : StateNeo
 
     private void Handle_OnRoundEnd()
     {
-        attackDelay = Singleton<AIController>.Instance.attackDelay;
+        attackDelay = AIController.Instance.attackDelay;
     }
 
     /// <summary>
@@ -86,7 +86,7 @@ public class EnemyIdle : StateNeo
     {
         // Blocks when a value from 0 to 10 exceeds blockProbability, so a higher setting means
         // fewer blocks; e.g. 7 gives about 30 % blocks.
-        if (Random.Range(0f, 10f) > Singleton<AIController>.Instance.blockProbability)
+        if (Random.Range(0f, 10f) > AIController.Instance.blockProbability)
         {
             return true;
         }

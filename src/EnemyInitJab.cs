@@ -23,7 +23,7 @@ public class EnemyInitJab : StateNeo
         base.Enter();
         controller.SwitchAnimation(EnemyAnimState.InitJab);
         SoundManager.PlaySFX(sfxInitPunch);
-        delay = Singleton<AIController>.Instance.attackInitDelay;
+        delay = AIController.Instance.attackInitDelay;
         // Runs on this component, so EnemyNeo's StopAllCoroutines does not cancel it; Exit does.
         StartCoroutine(DelayedSwitch(delay));
     }

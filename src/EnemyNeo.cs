@@ -195,7 +195,7 @@ public class EnemyNeo : Singleton<EnemyNeo>
 
         if (health <= 0)
         {
-            Singleton<SessionManager>.Instance.EndRound();
+            SessionManager.Instance.EndRound();
         }
     }
 

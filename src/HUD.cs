@@ -12,10 +12,10 @@ public class HUD : Menu
 	/// </summary>
 	private void OnEnable()
 	{
-		Singleton<InputManager>.Instance.OnTap += Handle_OnTap;
-		Singleton<DataManager>.Instance.OnScoreUpdated += Handle_OnScoreUpdated;
-		Singleton<SessionManager>.Instance.Delegate_OnRoundBegin += Handle_OnRoundStart;
-		Singleton<SessionManager>.Instance.Delegate_OnRoundEnd += Handle_OnRoundEnd;
+		InputManager.Instance.OnTap += Handle_OnTap;
+		DataManager.Instance.OnScoreUpdated += Handle_OnScoreUpdated;
+		SessionManager.Instance.Delegate_OnRoundBegin += Handle_OnRoundStart;
+		SessionManager.Instance.Delegate_OnRoundEnd += Handle_OnRoundEnd;
 	}
 
 	public override void Open()
@@ -25,21 +25,21 @@ public class HUD : Menu
 
 	public void OnActive_OnGameOver()
 	{
-		Singleton<GameManager>.Instance.SwitchGameState(StateID.GameOver);
+		GameManager.Instance.SwitchGameState(StateID.GameOver);
 	}
 
 	public void OnActive_Pause()
 	{
 		// Gameplay is stopped before the pause screen opens.
-		Singleton<GameManager>.Instance.StartGameplay(false);
-		Singleton<GUIManager>.Instance.OnActive_Button();
-		Singleton<GUIManager>.Instance.OpenMenu(MenuID.GamePauseMenu);
+		GameManager.Instance.StartGameplay(false);
+		GUIManager.Instance.OnActive_Button();
+		GUIManager.Instance.OpenMenu(MenuID.GamePauseMenu);
 	}
 
 	public void OnActive_TapRegion(int _tapRegion)
 	{
 		// The int must match the TapRegion enum order.
-		Singleton<InputManager>.Instance.BroadCastEvent((TapRegion)_tapRegion);
+		InputManager.Instance.BroadCastEvent((TapRegion)_tapRegion);
 	}
 
 	private void Handle_OnTap(TapRegion tapRegion)
@@ -65,20 +65,20 @@ public class HUD : Menu
 
 	void OnDisable()
 	{
-		if (Singleton<InputManager>.Instance != null)
+		if (InputManager.Instance != null)
 		{
-			Singleton<InputManager>.Instance.OnTap -= Handle_OnTap;
+			InputManager.Instance.OnTap -= Handle_OnTap;
 		}
 
-		if(Singleton<DataManager>.Instance != null) 
+		if(DataManager.Instance != null) 
 		{
-			Singleton<DataManager>.Instance.OnScoreUpdated -= Handle_OnScoreUpdated;
+			DataManager.Instance.OnScoreUpdated -= Handle_OnScoreUpdated;
 		}
 
-		if (Singleton<SessionManager>.Instance != null)
+		if (SessionManager.Instance != null)
 		{
-			Singleton<SessionManager>.Instance.Delegate_OnRoundBegin -= Handle_OnRoundStart;
-			Singleton<SessionManager>.Instance.Delegate_OnRoundEnd -= Handle_OnRoundEnd;
+			SessionManager.Instance.Delegate_OnRoundBegin -= Handle_OnRoundStart;
+			SessionManager.Instance.Delegate_OnRoundEnd -= Handle_OnRoundEnd;
 		}
 	}
 }

@@ -13,19 +13,19 @@ public class MainMenu : Menu
 	public void OnActive_Play()
 	{
 		// Play enters GameplayInit rather than Gameplay directly.
-		Singleton<GameManager>.Instance.SwitchGameState(StateID.GameplayInit);
+		GameManager.Instance.SwitchGameState(StateID.GameplayInit);
 	}
 
 	public void OnActive_CloseSettingsMenu()
 	{
 		// The current menu is closed before settings opens.
-		Singleton<GUIManager>.Instance.CloseMenu();
-		Singleton<GUIManager>.Instance.OpenMenu(MenuID.SettingsMenu);
+		GUIManager.Instance.CloseMenu();
+		GUIManager.Instance.OpenMenu(MenuID.SettingsMenu);
 	}
 
 	public void OnActive_SettingsMenu()
 	{
-		Singleton<GUIManager>.Instance.OpenMenu(MenuID.SettingsMenu);
+		GUIManager.Instance.OpenMenu(MenuID.SettingsMenu);
 	}
 
 	public void OnActive_SFX()
@@ -51,7 +51,7 @@ public class MainMenu : Menu
 
 	public void OnActive_Back()
 	{
-		Singleton<GUIManager>.Instance.CloseMenu();
+		GUIManager.Instance.CloseMenu();
 	}
 
 	void HandleOn_SomeInputs(TapRegion region)

@@ -12,7 +12,7 @@ public class MenuGameOver : Menu
 	{
 		base.Open();
 		// A tie in health shows the first sprite, the same as the player having more health.
-		if (Singleton<PlayerNeo>.Instance.health >= Singleton<EnemyNeo>.Instance.health)
+		if (PlayerNeo.Instance.health >= EnemyNeo.Instance.health)
 		{
 			imgWinStatus.sprite = imgWinStatuses[0];
 		}
@@ -24,7 +24,7 @@ public class MenuGameOver : Menu
 
 	public void OnActive_MainMenu()
 	{
-		Singleton<GUIManager>.Instance.OnActive_Button();
-		Singleton<GameManager>.Instance.SwitchGameState(StateID.LoadUp);
+		GUIManager.Instance.OnActive_Button();
+		GameManager.Instance.SwitchGameState(StateID.LoadUp);
 	}
 }

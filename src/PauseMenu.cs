@@ -12,21 +12,21 @@ public class PauseMenu : Menu
 
 	public void OnActive_Home()
 	{
-		Singleton<GUIManager>.Instance.OnActive_Button();
-		Singleton<GameManager>.Instance.SwitchGameState(StateID.LoadUp);
+		GUIManager.Instance.OnActive_Button();
+		GameManager.Instance.SwitchGameState(StateID.LoadUp);
 		Time.timeScale = 1;
 	}
 
 	public void OnActive_Resume()
 	{
-		Singleton<GUIManager>.Instance.OnActive_Button();
+		GUIManager.Instance.OnActive_Button();
 		Time.timeScale = 1;
 		// timeScale is always restored. Gameplay restarts and the menu closes only if the game is
 		// not already running.
-		if (Singleton<GameManager>.Instance.IsGameRunning == false)
+		if (GameManager.Instance.IsGameRunning == false)
 		{
-			Singleton<GameManager>.Instance.StartGameplay(true);
-			Singleton<GUIManager>.Instance.CloseMenu();
+			GameManager.Instance.StartGameplay(true);
+			GUIManager.Instance.CloseMenu();
 		}
 	}
 }

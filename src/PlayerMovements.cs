@@ -13,7 +13,7 @@ public class PlayerMovements : MonoBehaviour
     /// </summary>
     public void ListenInput(bool isListening)
     {
-        if (Singleton<InputManager>.Instance == null)
+        if (InputManager.Instance == null)
         {
             Debug.Log("<color=red>Input Manager missing: Player can't listen input</color>");
             return;
@@ -21,11 +21,11 @@ public class PlayerMovements : MonoBehaviour
 
         if (isListening)
         {
-            Singleton<InputManager>.Instance.OnTap += Handle_OnInput;
+            InputManager.Instance.OnTap += Handle_OnInput;
             return;
         }
         
-        Singleton<InputManager>.Instance.OnTap -= Handle_OnInput;
+        InputManager.Instance.OnTap -= Handle_OnInput;
     }
 
     public void Handle_OnInput(TapRegion region)
@@ -41,15 +41,15 @@ public class PlayerMovements : MonoBehaviour
         // Velocity is cleared first, so each tap replaces the current motion instead of adding to
         // it. The fixed step, not the frame's duration, scales the push, so any frame rate gives
         // the same push.
-        Singleton<PlayerController>.Instance.playerPhysics.rBody.velocity = Vector2.zero;
-        Singleton<PlayerController>.Instance.playerPhysics.rBody.AddForce(movementVector * Time.fixedDeltaTime);
+        PlayerController.Instance.playerPhysics.rBody.velocity = Vector2.zero;
+        PlayerController.Instance.playerPhysics.rBody.AddForce(movementVector * Time.fixedDeltaTime);
     }
 
     private void OnDisable()
     {
-        if (Singleton<InputManager>.Instance != null)
+        if (InputManager.Instance != null)
         {
-            Singleton<InputManager>.Instance.OnTap -= Handle_OnInput;
+            InputManager.Instance.OnTap -= Handle_OnInput;
         }
     }
 }

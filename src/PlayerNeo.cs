@@ -186,7 +186,7 @@ public class PlayerNeo : Singleton<PlayerNeo>
 
         if (health <= 0)
         {
-            Singleton<SessionManager>.Instance.EndRound();
+            SessionManager.Instance.EndRound();
         }
     }
 

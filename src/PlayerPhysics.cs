@@ -29,14 +29,14 @@ public class PlayerPhysics : MonoBehaviour
     {
         if (col.gameObject.CompareTag("Hurdle"))
         {
-            Singleton<PlayerController>.Instance.IsPlayerDead(true);
+            PlayerController.Instance.IsPlayerDead(true);
             // The collider is made solid after a hurdle hit, so it stops raising trigger events.
             GetComponent<Collider2D>().isTrigger = false;
         }
 
         if(col.gameObject.CompareTag("ScoreBox"))
         {
-            Singleton<PlayerController>.Instance.Scored(1);
+            PlayerController.Instance.Scored(1);
             // Deactivating the box lets each one score only once.
             col.gameObject.SetActive(false);
         }

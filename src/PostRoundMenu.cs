@@ -35,13 +35,13 @@ public class PostRoundMenu : Menu
         if(ctrEnemy.health > ctrPlayer.health)
         {
             imgWinner.sprite = imgActors[0];
-            txtWinComment.text = Singleton<DataManager>.Instance.strTrumpComment[DataManager.roundNumber];
+            txtWinComment.text = DataManager.Instance.strTrumpComment[DataManager.roundNumber];
             
         }
         else
         {
             imgWinner.sprite = imgActors[1];
-            txtWinComment.text = Singleton<DataManager>.Instance.strBidenComments[DataManager.roundNumber];
+            txtWinComment.text = DataManager.Instance.strBidenComments[DataManager.roundNumber];
         }
 	}
 
@@ -55,23 +55,23 @@ public class PostRoundMenu : Menu
 
 	public void OnActive_Home()
 	{
-		Singleton<GameManager>.Instance.SwitchGameState(StateID.LoadUp);
+		GameManager.Instance.SwitchGameState(StateID.LoadUp);
 	}
 
 	public void OnActive_PlayAgain()
 	{
-		Singleton<GUIManager>.Instance.OnActive_Button();
-		Singleton<GameManager>.Instance.SwitchGameState(StateID.Gameplay);
+		GUIManager.Instance.OnActive_Button();
+		GameManager.Instance.SwitchGameState(StateID.Gameplay);
 	}
 
 	public void OnActive_ShareScore()
 	{
-		Singleton<SocialMediaManager>.Instance.ShareScore();
+		SocialMediaManager.Instance.ShareScore();
 	}
 	
 	public void OnActive_PostScreenshot()
 	{
-		Singleton<SocialMediaManager>.Instance.ShareScreenshot();
+		SocialMediaManager.Instance.ShareScreenshot();
 	}
 
 	IEnumerator ActivateBtn(float delay, GameObject obj)
@@ -83,7 +83,7 @@ public class PostRoundMenu : Menu
 
 	public void OnActive_OnClosePanelJabs()
 	{
-		Singleton<GUIManager>.Instance.OnActive_Button();
+		GUIManager.Instance.OnActive_Button();
 		// Swaps the first panel for the second.
 		roundEndPanels[0].SetActive(false);
 		roundEndPanels[1].SetActive(true);
@@ -91,7 +91,7 @@ public class PostRoundMenu : Menu
 
 	public void OnActive_BeginRound()
 	{
-		Singleton<GUIManager>.Instance.OnActive_Button();
-		Singleton<GameManager>.Instance.SwitchGameState(StateID.Gameplay);
+		GUIManager.Instance.OnActive_Button();
+		GameManager.Instance.SwitchGameState(StateID.Gameplay);
 	}
 }

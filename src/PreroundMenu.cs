@@ -27,10 +27,10 @@ public class PreroundMenu : Menu
 
 	public void OnActive_BtnPlay()
 	{
-		Singleton<GUIManager>.Instance.OnActive_Button();
+		GUIManager.Instance.OnActive_Button();
 		// All menus are closed before the state change.
-		Singleton<GUIManager>.Instance.CloseAllActiveMenus();
-		Singleton<GameManager>.Instance.SwitchGameState(StateID.Gameplay);
+		GUIManager.Instance.CloseAllActiveMenus();
+		GameManager.Instance.SwitchGameState(StateID.Gameplay);
 	}
 
 	IEnumerator Coroutine_ActivateButton()

@@ -37,10 +37,10 @@ public class SettingsMenu : Menu
 
 	public void OnActive_Back()
 	{
-		Singleton<GUIManager>.Instance.CloseMenu();
-		Singleton<GUIManager>.Instance.OpenMenu(MenuID.MainMenu);
+		GUIManager.Instance.CloseMenu();
+		GUIManager.Instance.OpenMenu(MenuID.MainMenu);
 		// Audio settings are saved only when leaving through Back.
-		Singleton<DataManager>.Instance.SaveAudioSettings();
+		DataManager.Instance.SaveAudioSettings();
 	}
 
 	public void OnAudioSlider()
