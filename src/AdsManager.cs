@@ -32,7 +32,7 @@ public class AdsManager : Singleton<AdsManager>
     /// </summary>
     void Start()
     {
-        ReqeustBanner();
+        RequestBanner();
         RequestInterstitial();
 
         InitAds();
@@ -59,7 +59,7 @@ public class AdsManager : Singleton<AdsManager>
     /// Builds the view once, with the handlers InitAds attaches, and a new request on every call;
     /// the banner is loaded later by ShowBanner.
     /// </summary>
-    void ReqeustBanner()
+    void RequestBanner()
     {
         if (bannerView == null)
             bannerView = new BannerView(bannerAdID, AdSize.Banner, AdPosition.Bottom);
@@ -88,7 +88,7 @@ public class AdsManager : Singleton<AdsManager>
     {
         if (interstitialAd.IsLoaded())
         {
-            consoleUI.text = consoleUI.text = (consoleUI.text + ";Disp inter");
+            consoleUI.text = consoleUI.text + ";Disp inter";
             interstitialAd.Show();
         }
         else
@@ -104,7 +104,7 @@ public class AdsManager : Singleton<AdsManager>
     {
         consoleUI.text = consoleUI.text + ";Banner load";
         // After a successful load a new request is built; the loaded view keeps its handlers.
-        ReqeustBanner();
+        RequestBanner();
     }
 
     void BannerView_OnAdFailedToLoad(object sender, AdFailedToLoadEventArgs e)

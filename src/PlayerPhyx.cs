@@ -5,12 +5,12 @@ using UnityEngine;
 /// </summary>
 public class PlayerPhyx : MonoBehaviour
 {
-    public delegate void DelegateOnStateSwitch(string tag);
+    public delegate void DelegateOnCollision(string tag);
     /// <summary>
     /// Parent Object
     /// </summary>
     public PlayerNeo playerController;
-    public DelegateOnStateSwitch Delegate_OnCollision;
+    public DelegateOnCollision Delegate_OnCollision;
 
     /// <summary>
     /// When Player Hit Box Collide with Enemy Body
