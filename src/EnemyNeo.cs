@@ -155,7 +155,6 @@ public class EnemyNeo : Singleton<EnemyNeo>
         if (!isReady)
             return;
 
-        var s = animator.GetCurrentAnimatorStateInfo(0);
         var c = animator.GetCurrentAnimatorClipInfo(0);
         var length = c[0].clip.length;
         length = length + delay;

@@ -21,11 +21,9 @@ public class FPSCounter : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        float current = 0;
         // Instant rate from unscaled frame time, so timeScale has no effect; e.g. 0.033 s shows
         // 30.
-        current = (int)(1f / Time.unscaledDeltaTime);
-        avgFrameRate = (int)current;
+        avgFrameRate = (int)(1f / Time.unscaledDeltaTime);
         display_Text.text = avgFrameRate.ToString() + " FPS";
     }
 }

@@ -51,6 +51,6 @@ public class PlayerDodge : StateNeo
         base.Exit();
         playerHitBoxBody.gameObject.SetActive(true);
         // Snaps back to the start position so PlayerPhyx accepts hits again.
-        this.transform.position = new Vector3(controller.initialPos.x, controller.initialPos.y, controller.initialPos.z);
+        this.transform.position = controller.initialPos;
     }
 }

@@ -137,12 +137,7 @@ public class PlayerNeo : Singleton<PlayerNeo>
     {
         // Waits currentAnimClipLength plus delay, where the length is the one recorded by the last
         // SwitchAnimation, not the clip now playing. There is no isReady check here.
-        var s = animator.GetCurrentAnimatorStateInfo(0);
-        var c = animator.GetCurrentAnimatorClipInfo(0);
-        var length = c[0].clip.length;
-        var normTime = animator.GetCurrentAnimatorStateInfo(0).normalizedTime;
-        StartCoroutine(AddDelay(newState, this.currentAnimClipLength + delay));
-        return;
+        StartCoroutine(AddDelay(newState, currentAnimClipLength + delay));
     }
 
     /// <summary>
@@ -173,7 +168,6 @@ public class PlayerNeo : Singleton<PlayerNeo>
         // The clip length is read in the same frame as the parameter change, so it can be the clip
         // still playing before the transition.
         animator.SetInteger("AnimId", (int)animId);
-        var s = animator.GetCurrentAnimatorStateInfo(0);
         var clipInfo = animator.GetCurrentAnimatorClipInfo(0);
         currentAnimClipLength = clipInfo[0].clip.length;
     }

@@ -91,7 +91,7 @@ public class PlayerTest : MonoBehaviour
     IEnumerator SnapBack()
     {
         yield return new WaitForSeconds(0.25f);
-        this.transform.localPosition = new Vector3(initialPos.x, initialPos.y, initialPos.z);
+        this.transform.localPosition = initialPos;
     }
 
     IEnumerator ToIdle()

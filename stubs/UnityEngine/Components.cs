@@ -63,11 +63,6 @@ namespace UnityEngine
         public AnimationClip clip { get; internal set; }
     }
 
-    public struct AnimatorStateInfo
-    {
-        public float normalizedTime { get; internal set; }
-    }
-
     public class Animator : Behaviour
     {
         readonly Dictionary<string, int> integers = new Dictionary<string, int>();
@@ -78,7 +73,6 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { integers[name] = value; }
         public int GetInteger(string name) { return integers.TryGetValue(name, out int value) ? value : 0; }
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new[] { new AnimatorClipInfo { clip = clip } }; }
-        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
     }
 
     /// <summary>Plays nothing: each sound heard is a line in the log (the speaker).</summary>
