@@ -63,6 +63,8 @@ namespace UnityEngine
         public AnimationClip clip { get; internal set; }
     }
 
+    public struct AnimatorStateInfo { }
+
     public class Animator : Behaviour
     {
         readonly Dictionary<string, int> integers = new Dictionary<string, int>();
@@ -73,6 +75,7 @@ namespace UnityEngine
         public void SetInteger(string name, int value) { integers[name] = value; }
         public int GetInteger(string name) { return integers.TryGetValue(name, out int value) ? value : 0; }
         public AnimatorClipInfo[] GetCurrentAnimatorClipInfo(int layerIndex) { return new[] { new AnimatorClipInfo { clip = clip } }; }
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(); }
     }
 
     /// <summary>Plays nothing: each sound heard is a line in the log (the speaker).</summary>

@@ -145,7 +145,6 @@ namespace UnityEngine
 
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public bool CompareTag(string value) { return owner.CompareTag(value); }
     }
 
     public class Behaviour : Component
